@@ -1,0 +1,106 @@
+using System;
+using TN.ComLib;
+using TN.ComLib.DateTime;
+using TN.ComLib.DB;
+using TN.ComLib.File;
+
+namespace SYS.Business
+{
+    public class StorageHelper : TN.ComLib.CommonHelper<SYS.Model.STORAGE>
+    {
+        private const string SQL_BACKUP_DB = "BACKUP DATABASE [{0}] TO  DISK = N'{1}' WITH NOFORMAT,  NOINIT,  NAME = N'Full Database Backup', SKIP, NOREWIND, NOUNLOAD,  STATS = 10";
+        private const string SQL_RESTORE_DB = "RESTORE DATABASE [{0}] FROM  DISK = N'{1}' WITH FILE = 1,  NOUNLOAD,  STATS = 10";
+
+        public static int BackupDB(string dbName, string fullFileName)
+        {
+            if (string.IsNullOrEmpty(dbName)||string.IsNullOrEmpty(fullFileName))
+            {
+                return 0;
+            }
+            
+            try
+            {
+                return TN.ComLib.DB.DBAccess.ExecuteNonQuery(string.Format(SQL_BACKUP_DB, dbName.Replace("]", "]]"), fullFileName.Replace("'", "''")));
+            }
+            catch (Exception ex)
+            {
+                Log.Write("BackupDB", ex.Source, ex.Message, ex.StackTrace);
+                return 0;
+            }
+        }
+        //backup tu host
+        public static int BackupDBnSave(string dbName, string folderName, string fileName, bool zipFile=false)
+        {
+            try
+            {
+                if (string.IsNullOrEmpty(dbName) || string.IsNullOrEmpty(folderName) || string.IsNullOrEmpty(fileName))
+                {
+                    return 0;
+                }
+
+                string newdbName = dbName;
+                var dtTmp = DateTimeConvert.GetDate(System.DateTime.Now, "yyyyMMddHHmmss");
+                var newFolderName = folderName + @"\" + dtTmp;
+                if (!System.IO.Directory.Exists(newFolderName))
+                {
+                    System.IO.Directory.CreateDirectory(newFolderName);
+                }
+                int rt = BackupDB(newdbName, newFolderName + @"\" + fileName);
+
+                if (rt != 0)
+                {
+                    SYS.Model.STORAGE src = new SYS.Model.STORAGE();
+                    src.CREATE_DATE = TN.ComLib.DateTime.DateTimeConvert.GetDate(System.DateTime.Now, "yyyyMMddHHmmss");
+                    src.FILE_NAME = fileName;
+                    if (zipFile == true)
+                    {
+                        var arrTmp = fileName.Split('.');
+                        var len = arrTmp.Length;
+                        arrTmp[len - 1] = "";//thay phan mo rong cua file
+
+                        fileName = string.Join("", arrTmp) + ".zip";
+                        src.FILE_NAME = fileName;
+                        //da them reference trong project:  System.IO.Compression.FileSystem
+                        System.IO.Compression.ZipFile.CreateFromDirectory(newFolderName + @"\", folderName + @"\" + fileName);
+                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(folderName + @"\" + fileName);
+                    }
+                else{
+                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(newFolderName + @"\" + fileName);
+                    }
+                    
+                    rt = CommonHelper<SYS.Model.STORAGE>.Insert(src);
+
+                    if (zipFile == false) {
+                        FileUtil.Copy(newFolderName + @"\" + fileName, folderName + @"\" + fileName, true);
+                    }
+                    System.IO.Directory.Delete(newFolderName, true);
+                }
+
+                return rt;
+            }
+            catch (Exception ex)
+            {
+                Log.Write("BackupDBnSave", ex.Source, ex.Message, ex.StackTrace);
+                return 0;
+            }
+        }
+
+        public static int RestoreDB(string dbName, string fullFileName)
+        {
+            if (string.IsNullOrEmpty(dbName) || string.IsNullOrEmpty(fullFileName))
+            {
+                return 0;
+            }
+
+            try
+            {
+                return TN.ComLib.DB.DBAccess.ExecuteNonQuery(string.Format(SQL_RESTORE_DB, dbName.Replace("]", "]]"), fullFileName.Replace("'", "''")));
+            }
+            catch (Exception ex)
+            {
+                Log.Write("RestoreDB", ex.Source, ex.Message, ex.StackTrace);
+                return 0;
+            }
+        }
+    }
+}
