@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class AREAS
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class BLACKLIST
+    {
+        public int ID { get; set; }
+    }
+}

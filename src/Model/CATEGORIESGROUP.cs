@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class CATEGORIESGROUP
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class COUNTRIES
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class CUSTOMERS
+    {
+        public int ID { get; set; }
+    }
+}

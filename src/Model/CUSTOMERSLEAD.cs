@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class CUSTOMERSLEAD
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class CUSTOMERSSPECIAL
+    {
+        public int ID { get; set; }
+    }
+}

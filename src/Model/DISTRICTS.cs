@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class DISTRICTS
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class FIELDSDEF
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class FIELDSDEFDEFAULT
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class FIELDSTABLE
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class GENERALVALUE
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class PROVINCES
+    {
+        public int ID { get; set; }
+    }
+}

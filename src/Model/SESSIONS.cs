@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class SESSIONS
+    {
+        public int ID { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class USERS_ACTIVE_HISTORY
+    {
+        public int ID { get; set; }
+    }
+}

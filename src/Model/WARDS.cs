@@ -1,0 +1,7 @@
+namespace SYS.Model
+{
+    public class WARDS
+    {
+        public int ID { get; set; }
+    }
+}
