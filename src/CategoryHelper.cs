@@ -132,7 +132,7 @@ namespace SYS.Business
         /// <returns></returns>
         public static string Pagination(int nCurPage, int nTotalPages, string link)
         {
-            return CommonHelper<CATEGORIES>.Pagination(nCurPage, nTotalPages, link);
+            return CommFuncs.Pagination(nCurPage, nTotalPages, link, 0);
         }
 
         /// <summary>

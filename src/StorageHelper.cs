@@ -40,12 +40,12 @@ namespace SYS.Business
 
                 string newdbName = dbName;
                 var dtTmp = DateTimeConvert.GetDate(System.DateTime.Now, "yyyyMMddHHmmss");
-                var newFolderName = folderName + @"\" + dtTmp;
+                var newFolderName = System.IO.Path.Combine(folderName, dtTmp);
                 if (!System.IO.Directory.Exists(newFolderName))
                 {
                     System.IO.Directory.CreateDirectory(newFolderName);
                 }
-                int rt = BackupDB(newdbName, newFolderName + @"\" + fileName);
+                int rt = BackupDB(newdbName, System.IO.Path.Combine(newFolderName, fileName));
 
                 if (rt != 0)
                 {
@@ -61,17 +61,17 @@ namespace SYS.Business
                         fileName = string.Join("", arrTmp) + ".zip";
                         src.FILE_NAME = fileName;
                         //da them reference trong project:  System.IO.Compression.FileSystem
-                        System.IO.Compression.ZipFile.CreateFromDirectory(newFolderName + @"\", folderName + @"\" + fileName);
-                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(folderName + @"\" + fileName);
+                        System.IO.Compression.ZipFile.CreateFromDirectory(newFolderName, System.IO.Path.Combine(folderName, fileName));
+                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(System.IO.Path.Combine(folderName, fileName));
                     }
                 else{
-                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(newFolderName + @"\" + fileName);
+                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(System.IO.Path.Combine(newFolderName, fileName));
                     }
                     
                     rt = CommonHelper<SYS.Model.STORAGE>.Insert(src);
 
                     if (zipFile == false) {
-                        FileUtil.Copy(newFolderName + @"\" + fileName, folderName + @"\" + fileName, true);
+                        FileUtil.Copy(System.IO.Path.Combine(newFolderName, fileName), System.IO.Path.Combine(folderName, fileName), true);
                     }
                     System.IO.Directory.Delete(newFolderName, true);
                 }

@@ -7,7 +7,7 @@ using TN.ComLib.File;
 
 namespace SYS.Business
 {
-    public class UserHelper
+    public partial class UserHelper
     {
         private const string SQL_GETSTAFFINFO_BRANCH_MAIN = "SELECT * FROM USERS WHERE USER_ID IN (SELECT USER_ID FROM USERSGROUP WHERE GROUP_ID LIKE '{0}') AND BRANCH_MAIN_ID IN ('{1}') AND STATUS = 1 ORDER BY LAST_NAME";
 
@@ -180,7 +180,7 @@ namespace SYS.Business
 
         public static string Pagination(int nCurPage, int nTotalPages, string link)
         {
-            return CommonHelper<USERS>.Pagination(nCurPage, nTotalPages, link);
+            return CommFuncs.Pagination(nCurPage, nTotalPages, link, 0);
         }
 
         public static int UpdateUserSomeField(USERS user)

@@ -2,7 +2,7 @@ using TN.ComLib.File;
 
 namespace SYS.Business
 {
-    public class UserHelper:TN.ComLib.CommonHelper<SYS.Model.USERS>
+    public partial class UserHelper:TN.ComLib.CommonHelper<SYS.Model.USERS>
     {
     }
 }

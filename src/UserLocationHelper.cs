@@ -25,7 +25,7 @@ namespace SYS.Business
         {
             try
             {
-                DataSet ds = DBAccess.Select(" WHERE USERID='" + SqlEscape(userID) + "'");
+                DataSet ds = DBAccess.Select("SELECT * FROM USERSLOCATION WHERE USERID='" + SqlEscape(userID) + "'");
                 if (ds != null && ds.Tables[0].Rows.Count > 0)
                 {
                     return ds;
