@@ -3,6 +3,7 @@
 using System;
 using System.Globalization;
 using System.IO;
+using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
 
@@ -78,6 +79,11 @@ namespace TN.ComLib.Security
         public static string encryptMD5(string text, bool useHashing, string key)
         {
             byte[] keyBytes = useHashing ? MD5.HashData(Encoding.UTF8.GetBytes(key)) : Encoding.UTF8.GetBytes(key);
+            if (keyBytes.Length == 16)
+            {
+                // A two-part key K1K2 is the three-part key K1K2K1.
+                keyBytes = keyBytes.Concat(keyBytes.Take(8)).ToArray();
+            }
             using (TripleDES des = TripleDES.Create())
             {
                 des.Key = keyBytes;
