@@ -35,7 +35,8 @@ namespace SYS.Business.Tests
             Assert.Equal(1, UserHelper.Update(new USERS { USER_ID = "binh", FULL_NAME = "Binh Tran" }, new[] { "FULL_NAME" }));
             USERS stored = UserHelper.GetOne("an");
             Assert.Equal(("An Nguyen", "Nguyen", "Can", "p"), (stored.FULL_NAME, stored.LAST_NAME, stored.USERCODE, stored.PASSWORD));
-            Assert.Equal(("Binh Tran", "p"), (UserHelper.GetOne("binh").FULL_NAME, UserHelper.GetOne("binh").PASSWORD));
+            USERS binh = UserHelper.GetOne("binh");
+            Assert.Equal(("Binh Tran", "p"), (binh.FULL_NAME, binh.PASSWORD));
 
             Assert.Equal(1, UserHelper.Delete("an"));
             Assert.Null(UserHelper.GetOne("an"));
