@@ -91,7 +91,7 @@ namespace SYS.Business
         /// <summary>
         /// Quyền xóa của group
         /// </summary>
-        public const int ROLE_DELETE = 0x0008;
+        public const int ROLE_DELETE = 0x0080;
 
 
         public const int ROLE_TRUONG_NHOM = 0x0040;

@@ -108,7 +108,7 @@ namespace SYS.Business.Tests
         {
             AddUser("u1", 1, Constants.ROLE_LOGIN_SITE | Constants.ROLE_READ, 1);
             UserHelper.InsertGroup(new USERSGROUP { USER_ID = "u1", GROUP_ID = 2, ROLE_ID = Constants.ROLE_EDIT, PORTAL_ID = 2 });
-            UserHelper.InsertGroup(new USERSGROUP { USER_ID = "u1", GROUP_ID = 3, ROLE_ID = Constants.ROLE_EDIT, PORTAL_ID = 2 });
+            UserHelper.InsertGroup(new USERSGROUP { USER_ID = "u1", GROUP_ID = 3, ROLE_ID = Constants.ROLE_EDIT | Constants.ROLE_DELETE, PORTAL_ID = 2 });
             GroupHelper.Insert(new GROUPS { GROUP_ID = 1 });
             GroupHelper.Insert(new GROUPS { GROUP_ID = 2 });
             MenusGroupHelper.Insert(new MENUSGROUP { GROUP_ID = 1, MENU_ID = 9 });
@@ -121,6 +121,7 @@ namespace SYS.Business.Tests
             Assert.True(PermissionHelper.VerifyRole("u1", Constants.ROLE_EDIT));
             Assert.False(PermissionHelper.VerifyRole("u1", Constants.ROLE_EDIT, 1));
             Assert.True(PermissionHelper.VerifyRole("u1", Constants.ROLE_EDIT, 2));
+            Assert.False(PermissionHelper.VerifyRole("u1", Constants.ROLE_FULL, 3));
             Assert.True(PermissionHelper.VerifyRoleAD("u1", Constants.ROLE_LOGIN_SITE));
             Assert.False(PermissionHelper.VerifyRoleAD("u1", Constants.ROLE_LOGIN_ADMIN));
             Assert.Equal(3, PermissionHelper.UserExistInGroup("u1", "1;2;3"));
