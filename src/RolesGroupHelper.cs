@@ -48,8 +48,8 @@ namespace SYS.Business
         /// <param name="roleGroup"></param>
         public static int Update(ROLESGROUP roleGroup)
         {
-            // Only ROLE_ID is written, and it goes to every row with this GROUP_ID.
-            return CommonHelper<ROLESGROUP>.Update(roleGroup, new string[] { "ROLE_ID" }, false, "GROUP_ID", roleGroup.GROUP_ID.ToString());
+            // Only ROLE_ID is written, to the row with this ID.
+            return CommonHelper<ROLESGROUP>.Update(roleGroup, new string[] { "ROLE_ID" }, false, "ID", roleGroup.ID.ToString());
         }
 
         /// <summary>

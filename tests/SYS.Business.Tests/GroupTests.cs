@@ -49,8 +49,10 @@ namespace SYS.Business.Tests
             Assert.Equal(1, RolesGroupHelper.Insert(new ROLESGROUP { GROUP_ID = 1, ROLE_ID = 1 }));
             RolesGroupHelper.Insert(new ROLESGROUP { GROUP_ID = 1, ROLE_ID = 2 });
             RolesGroupHelper.Insert(new ROLESGROUP { GROUP_ID = 2, ROLE_ID = 2 });
-            Assert.Equal(2, RolesGroupHelper.Update(new ROLESGROUP { GROUP_ID = 1, ROLE_ID = 4 }));
-            Assert.Equal(2, RolesGroupHelper.Count(new ROLESGROUPSEARCHCONDITION { ROLE_ID = 4 }));
+            ROLESGROUP role = RolesGroupHelper.GetOne(new ROLESGROUPSEARCHCONDITION { GROUP_ID = 1, ROLE_ID = 2 });
+            role.ROLE_ID = 4;
+            Assert.Equal(1, RolesGroupHelper.Update(role));
+            Assert.Equal(1, RolesGroupHelper.Count(new ROLESGROUPSEARCHCONDITION { ROLE_ID = 4 }));
             Assert.Equal(2, RolesGroupHelper.GetList(new ROLESGROUPSEARCHCONDITION { GROUP_ID = 1 }).Count);
             Assert.Single(RolesGroupHelper.GetList(new ROLESGROUPSEARCHCONDITION(), 1));
             Assert.Equal(2, RolesGroupHelper.GetOne(new ROLESGROUPSEARCHCONDITION { ROLE_ID = 2 }).GROUP_ID);
