@@ -102,9 +102,8 @@ namespace SYS.Business
                         sb.Append("<li><a href=\"javascript:void(0);\" "
                             + " onclick=\"NextPage('" + link + "'," + nView + ");\">»</a></li>");
                     }
-
+                    sb.Append("</ul></div>");
                 }
-                sb.Append("</ul></div>");
                 return sb.ToString();
             }
             catch (Exception ec)

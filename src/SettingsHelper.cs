@@ -32,7 +32,7 @@ namespace SYS.Business
                         LANGUAGE = lang
                     });
             if (obj != null)
-                defaults = NumberUtil.TryParseInt(obj.VALUE, 0);
+                defaults = NumberUtil.TryParseInt(obj.VALUE, defaults);
 
             return defaults;
         }

@@ -43,7 +43,7 @@ namespace SYS.Business.Tests
             Assert.Equal(20, SettingsHelper.GetSettingInt(1, "PAGE_SIZE"));
             Assert.Equal("none", SettingsHelper.GetSetting(2, "PAGE_SIZE", "none"));
             Assert.Equal(7, SettingsHelper.GetSettingInt(1, "PAGE_SIZE", 7, "en"));
-            Assert.Equal(0, SettingsHelper.GetSettingInt(1, "TITLE", 7));
+            Assert.Equal(7, SettingsHelper.GetSettingInt(1, "TITLE", 7));
             Assert.Equal("Hello", ResourcesHelper.GetResource(1, "HELLO", "", "en"));
             Assert.Equal("?", ResourcesHelper.GetResource(1, "HELLO", "?"));
         }
@@ -107,7 +107,7 @@ namespace SYS.Business.Tests
             Assert.Contains("SelectPage(7,", html);
             Assert.DoesNotContain("SelectPage(2,", html);
             Assert.DoesNotContain("SelectPage(8,", html);
-            Assert.Equal("</ul></div>", CommFuncs.Pagination(1, 1, "p", 0));
+            Assert.Equal("", CommFuncs.Pagination(1, 1, "p", 0));
         }
     }
 }
