@@ -182,9 +182,9 @@ namespace SYS.Business
                 {
                     foreach (CATEGORIES item in cats)
                     {
-                        // The parent is found by ID, while children are linked through CAT_ID, so
-                        // the start node itself is not added, only its descendants.
-                        if (item.ID == iParentId)
+                        // The parent is found by CAT_ID, as children link to it; the start node
+                        // itself is not added, only its descendants.
+                        if (item.CAT_ID == iParentId)
                         {
                             CategoryHelper.GetCategory(item, cats, ref catOne);
                             break;

@@ -41,7 +41,7 @@ namespace SYS.Business.Tests
         [Fact]
         public void CategoryTreeUnderAParentHoldsOnlyItsDescendantsAndIdsNeedACondition()
         {
-            Assert.Equal(new[] { 12, 13 }, CategoryHelper.GetCategoryItem(new CATEGORIESSEARCHCONDITION { PARENT_ID = 1, LANGUAGE = "vi" }).Select(c => c.CAT_ID));
+            Assert.Equal(new[] { 12, 13 }, CategoryHelper.GetCategoryItem(new CATEGORIESSEARCHCONDITION { PARENT_ID = 10, LANGUAGE = "vi" }).Select(c => c.CAT_ID));
             Assert.Equal("", CategoryHelper.GetListCatIds(null));
             Assert.Equal("20", CategoryHelper.GetListCatIds(new CATEGORIESSEARCHCONDITION { LANGUAGE = "en" }));
         }
