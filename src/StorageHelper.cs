@@ -54,12 +54,9 @@ namespace SYS.Business
                     src.FILE_NAME = fileName;
                     if (zipFile == true)
                     {
-                        var arrTmp = fileName.Split('.');
-                        var len = arrTmp.Length;
-                        arrTmp[len - 1] = "";//thay phan mo rong cua file
-
-                        fileName = string.Join("", arrTmp) + ".zip";
+                        fileName = System.IO.Path.ChangeExtension(fileName, ".zip");//thay phan mo rong cua file
                         src.FILE_NAME = fileName;
+                        System.IO.File.Delete(System.IO.Path.Combine(folderName, fileName));
                         //da them reference trong project:  System.IO.Compression.FileSystem
                         System.IO.Compression.ZipFile.CreateFromDirectory(newFolderName, System.IO.Path.Combine(folderName, fileName));
                         src.FILE_SIZE = (decimal)FileUtil.GetFileSize(System.IO.Path.Combine(folderName, fileName));

@@ -15,6 +15,7 @@ namespace SYS.Business.Tests
             string dir = Directory.CreateTempSubdirectory().FullName;
             Assert.Equal(1, StorageHelper.BackupDBnSave(DbName, dir, "sys.bak"));
             Assert.Equal(1, StorageHelper.BackupDBnSave(DbName, dir, "sys.bak", true));
+            Assert.Equal(1, StorageHelper.BackupDBnSave(DbName, dir, "sys.bak", true));
             Assert.Equal(new[] { "sys.bak", "sys.zip" }, Directory.GetFiles(dir).Select(Path.GetFileName).OrderBy(f => f));
             Assert.Empty(Directory.GetDirectories(dir));
             using (ZipArchive zip = ZipFile.OpenRead(Path.Combine(dir, "sys.zip")))
@@ -22,8 +23,8 @@ namespace SYS.Business.Tests
                 Assert.Equal("sys.bak", zip.Entries.Single().FullName);
             }
             STORAGE[] saved = StorageHelper.GetList(null, 10).ToArray();
-            Assert.Equal(new[] { "sys.bak", "sys.zip" }, saved.Select(s => s.FILE_NAME));
-            Assert.Equal(new FileInfo(Path.Combine(dir, "sys.zip")).Length, (long)saved[1].FILE_SIZE);
+            Assert.Equal(new[] { "sys.bak", "sys.zip", "sys.zip" }, saved.Select(s => s.FILE_NAME));
+            Assert.Equal(new FileInfo(Path.Combine(dir, "sys.zip")).Length, (long)saved[2].FILE_SIZE);
         }
 
         [Fact]
