@@ -240,6 +240,11 @@ namespace SYS.Business
                         indx++;
                     }
 
+                    if (indx == lst.Count)
+                    {
+                        indx = lst.FindIndex(item => item.LANGUAGE.ToUpper().Equals("VI"));
+                    }
+
                     lst[indx].BODY = lst[indx].BODY1;
 
                     lst[indx].BODY += lst[indx].BODY2.Replace("[USER_NAME]", user.FULL_NAME).Replace("[LINK]", strLink);

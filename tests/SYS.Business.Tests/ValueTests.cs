@@ -73,7 +73,7 @@ namespace SYS.Business.Tests
             Assert.Equal(mail.BODY1 + mail.BODY2.Replace("[USER_NAME]", "Nguyen An").Replace("[LINK]", "/login") + mail.BODY3 + mail.BODY4 + mail.NOTE, mail.BODY);
             Assert.Contains("href=\"/login\"", mail.BODY);
             Assert.Equal("vi", UserHelper.Account2MailHtml(user, template, null, "/login").LANGUAGE);
-            Assert.Null(UserHelper.Account2MailHtml(user, template, "fr", "/login"));
+            Assert.Equal("vi", UserHelper.Account2MailHtml(user, template, "fr", "/login").LANGUAGE);
         }
 
         [Fact]
