@@ -10,7 +10,7 @@ namespace SYS.Business
     /// <summary>
     /// Lớp việc lý thông tin Category
     /// </summary>
-    public class CategoryHelper<CATEGORIES> : CommonHelper<CATEGORIES>
+    public class CategoryHelper<T> : CommonHelper<T>
     {
     }
 

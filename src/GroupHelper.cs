@@ -9,10 +9,9 @@ using SYS.Model;
 namespace SYS.Business
 {
     /// <summary>
-    /// GROUPS here is a type parameter name that hides the model type of the same name inside this
-    /// class.
+    /// Generic form: the type argument T sets which model CommonHelper works on.
     /// </summary>
-    public class GroupHelper<GROUPS> : CommonHelper<GROUPS>
+    public class GroupHelper<T> : CommonHelper<T>
     {
     }
     /// <summary>

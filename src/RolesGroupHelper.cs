@@ -9,10 +9,9 @@ using SYS.Model;
 namespace SYS.Business
 {
     /// <summary>
-    /// ROLESGROUP here is a type parameter name that hides the model type of the same name inside
-    /// this class.
+    /// Generic form: the type argument T sets which model CommonHelper works on.
     /// </summary>
-    public class RolesGroupHelper<ROLESGROUP> : CommonHelper<ROLESGROUP>
+    public class RolesGroupHelper<T> : CommonHelper<T>
     {
     }
     /// <summary>
