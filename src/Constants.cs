@@ -84,9 +84,9 @@ namespace SYS.Business
         /// </summary>
         public const int ROLE_LOGIN_ADMIN = 0x0020;
         /// <summary>
-        /// Equals ROLE_LOGIN_SITE | ROLE_LOGIN_ADMIN (0x10 + 0x20 = 0x30).
+        /// Quyền đăng nhập site và trang quản trị
         /// </summary>
-        public const int ROLE_LOGIN = 16 + 32;
+        public const int ROLE_LOGIN = ROLE_LOGIN_SITE | ROLE_LOGIN_ADMIN;
 
         /// <summary>
         /// Quyền xóa của group

@@ -271,29 +271,29 @@ namespace SYS.Business
 
         public static bool GetPermissionLogin(string userID, int portalId = -1)
         {
-            bool permisstion = false;
+            bool permission = false;
             var lstGroup = CommonHelper<SYS.Model.USERSGROUP>.GetList(
                     new SYS.Model.USERSGROUPSEARCHCONDITION() { USER_ID = userID, PORTAL_ID = portalId }, 99999);
             if (lstGroup == null)
             {
-                permisstion = false;
+                permission = false;
             }
             else
             {
                 foreach (var item in lstGroup)
                 {
-                    if ((48 & item.ROLE_ID) == 16 || (48 & item.ROLE_ID) == 32)
+                    if ((Constants.ROLE_LOGIN & item.ROLE_ID) == Constants.ROLE_LOGIN_SITE || (Constants.ROLE_LOGIN & item.ROLE_ID) == Constants.ROLE_LOGIN_ADMIN)
                     {
-                        permisstion = true;
+                        permission = true;
                         break;
                     }
                     else
                     {
-                        permisstion = false;
+                        permission = false;
                     }
                 }
             }
-            return permisstion;
+            return permission;
 
         }
         public static bool VerifyRole(SYS.Model.USERSGROUPSEARCHCONDITION condition, int roles)
