@@ -48,14 +48,13 @@ namespace SYS.Business
             List<CATEGORIES> cats = GetList(condition, 999900);
             if (cats != null && cats.Count > 0)
             {
-                string itemp = "";
+                string prefix = "";
                 foreach (CATEGORIES item in cats)
                 {
-                    CATEGORIES cat = new CATEGORIES();
-                    // itemp is empty only before the first id, so the separator goes between ids
+                    // prefix is empty only before the first id, so the separator goes between ids
                     // and never leads or trails.
-                    strReturn += itemp + item.CAT_ID;
-                    itemp = separator;
+                    strReturn += prefix + item.CAT_ID;
+                    prefix = separator;
                 }
             }
             return strReturn;
@@ -108,7 +107,7 @@ namespace SYS.Business
         public static int Delete(string catId)
         {
             // Deletes by CAT_ID, whereas Update matches on ID.
-            return CommonHelper<CATEGORIES>.Delete("CAT_ID", catId); ;
+            return CommonHelper<CATEGORIES>.Delete("CAT_ID", catId);
         }
 
         /// <summary>
@@ -213,10 +212,6 @@ namespace SYS.Business
         /// <returns></returns>
         public static List<CATEGORIES> GetListCatInheritance(CATEGORIESSEARCHCONDITION condition)
         {
-            string language = condition.LANGUAGE;
-            if (string.IsNullOrEmpty(language))
-                language = condition.LANGUAGE;
-            
             // Single quotes in the language are doubled because it is placed inside a quoted SQL
             // literal; CAT_ID is formatted in unquoted.
             string strSQL = string.Format(CategoryHelper.SQL_INHERITANCE, condition.CAT_ID, (condition.LANGUAGE ?? "").Replace("'", "''"));

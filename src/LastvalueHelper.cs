@@ -46,7 +46,7 @@ namespace SYS.Business
                         // When the stored value has that prefix its counter is incremented;
                         // otherwise the counter restarts at 1, padded to keep the stored value's
                         // total length.
-                        name = cModel.NAME + DateTimeConvert.GetDate(currentTime, "yyMM"); ;
+                        name = cModel.NAME + DateTimeConvert.GetDate(currentTime, "yyMM");
                         if (nameNew.IndexOf(name) == 0)
                         {
                             value = nameNew.Replace(name, "");
@@ -64,7 +64,7 @@ namespace SYS.Business
                     case LASTVALUE_METHOD.AddWithYM:
                         // Only the two-digit year is added, so the counter restarts each year
                         // rather than each month.
-                        name = cModel.NAME + DateTimeConvert.GetDate(currentTime, "yyMM").Substring(0, 2); ;
+                        name = cModel.NAME + DateTimeConvert.GetDate(currentTime, "yyMM").Substring(0, 2);
                         if (nameNew.IndexOf(name) == 0)
                         {
                             value = nameNew.Replace(name, "");
@@ -87,12 +87,12 @@ namespace SYS.Business
             }
             else
             {
-                LASTVALUESEARCHCONDITION condition1 = (LASTVALUESEARCHCONDITION)condition;
+                LASTVALUESEARCHCONDITION searchCondition = (LASTVALUESEARCHCONDITION)condition;
                 cModel = new LASTVALUE();
-                cModel.NAME = condition1.NAME;
-                cModel.TYPE = condition1.TYPE;
+                cModel.NAME = searchCondition.NAME;
+                cModel.TYPE = searchCondition.TYPE;
 
-                cModel.VALUE = condition1.NAME + "0001";
+                cModel.VALUE = searchCondition.NAME + "0001";
                 cModel.UPDATE_DATE = DateTimeConvert.GetDate(DateTime.Now, "yyyyMMddHHmmss");
 
                 //Insert db
