@@ -46,43 +46,43 @@ namespace SYS.Business
             return CommonHelper<LANGUAGES>.GetOne(condition);
         }
 
-        public static int Insert(LANGUAGES menu)
+        public static int Insert(LANGUAGES language)
         {
-            return CommonHelper<LANGUAGES>.Insert(menu);
+            return CommonHelper<LANGUAGES>.Insert(language);
         }
 
         /// <summary>
         /// Cập nhật thông tin của ngôn ngữ
         /// </summary>
-        /// <param name="menu"></param>
+        /// <param name="language"></param>
         /// <param name="fieldUpdate"></param>
         /// <returns></returns>
-        public static int Update(LANGUAGES menu, string[] fieldUpdate)
+        public static int Update(LANGUAGES language, string[] fieldUpdate)
         {
             // The listed fields are taken as the ones to update (exclude flag false), with the row
             // matched on ID.
-            return CommonHelper<LANGUAGES>.Update(menu, fieldUpdate, false, "ID", menu.ID.ToString());
+            return CommonHelper<LANGUAGES>.Update(language, fieldUpdate, false, "ID", language.ID.ToString());
         }
 
-        public static int Update(LANGUAGES menu, string[] excludeFieldUpdate, string strFieldName, string strFieldValue)
+        public static int Update(LANGUAGES language, string[] excludeFieldUpdate, string strFieldName, string strFieldValue)
         {
             // Here the array lists fields to leave out (exclude flag true), and the row is matched
             // by the given field and value.
-            return CommonHelper<LANGUAGES>.Update(menu, excludeFieldUpdate, true, strFieldName, strFieldValue);
+            return CommonHelper<LANGUAGES>.Update(language, excludeFieldUpdate, true, strFieldName, strFieldValue);
         }
 
         /// <summary>
         /// Hàm dùng để Update
         /// </summary>
-        /// <param name="menu"></param>
+        /// <param name="language"></param>
         /// <param name="arrFields"></param>
-        /// <param name="bExclued"></param>
+        /// <param name="bExclude"></param>
         /// <returns></returns>
-        public static int Update(LANGUAGES menu, string[] arrFields, bool bExclued, string conditionField, string conditionValue)
+        public static int Update(LANGUAGES language, string[] arrFields, bool bExclude, string conditionField, string conditionValue)
         {
-            // bExclued chooses whether arrFields lists the fields to update (false) or the fields
+            // bExclude chooses whether arrFields lists the fields to update (false) or the fields
             // to skip (true).
-            return CommonHelper<LANGUAGES>.Update(menu, arrFields, bExclued, conditionField, conditionValue);
+            return CommonHelper<LANGUAGES>.Update(language, arrFields, bExclude, conditionField, conditionValue);
         }
         #endregion
     }

@@ -36,10 +36,10 @@ namespace SYS.Business
             return CommonHelper<ROLESGROUP>.GetOne(condition);
         }
 
-        public static int Insert(ROLESGROUP rolesGoup)
+        public static int Insert(ROLESGROUP rolesGroup)
         {
             // ID is passed as the column to leave out of the insert.
-            return CommonHelper<ROLESGROUP>.Insert(rolesGoup, new string[]{"ID"});
+            return CommonHelper<ROLESGROUP>.Insert(rolesGroup, new string[]{"ID"});
         }
         /// <summary>
         /// Hàm dùng để update
