@@ -38,36 +38,35 @@ namespace SYS.Business
                     return 0;
                 }
 
-                string newdbName = dbName;
-                var dtTmp = DateTimeConvert.GetDate(System.DateTime.Now, "yyyyMMddHHmmss");
-                var newFolderName = System.IO.Path.Combine(folderName, dtTmp);
+                var timeStamp = DateTimeConvert.GetDate(System.DateTime.Now, "yyyyMMddHHmmss");
+                var newFolderName = System.IO.Path.Combine(folderName, timeStamp);
                 if (!System.IO.Directory.Exists(newFolderName))
                 {
                     System.IO.Directory.CreateDirectory(newFolderName);
                 }
-                int rt = BackupDB(newdbName, System.IO.Path.Combine(newFolderName, fileName));
+                int rt = BackupDB(dbName, System.IO.Path.Combine(newFolderName, fileName));
 
                 if (rt != 0)
                 {
-                    SYS.Model.STORAGE src = new SYS.Model.STORAGE();
-                    src.CREATE_DATE = TN.ComLib.DateTime.DateTimeConvert.GetDate(System.DateTime.Now, "yyyyMMddHHmmss");
-                    src.FILE_NAME = fileName;
-                    if (zipFile == true)
+                    SYS.Model.STORAGE storage = new SYS.Model.STORAGE();
+                    storage.CREATE_DATE = DateTimeConvert.GetDate(System.DateTime.Now, "yyyyMMddHHmmss");
+                    storage.FILE_NAME = fileName;
+                    if (zipFile)
                     {
                         fileName = System.IO.Path.ChangeExtension(fileName, ".zip");//thay phan mo rong cua file
-                        src.FILE_NAME = fileName;
+                        storage.FILE_NAME = fileName;
                         System.IO.File.Delete(System.IO.Path.Combine(folderName, fileName));
                         //da them reference trong project:  System.IO.Compression.FileSystem
                         System.IO.Compression.ZipFile.CreateFromDirectory(newFolderName, System.IO.Path.Combine(folderName, fileName));
-                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(System.IO.Path.Combine(folderName, fileName));
+                        storage.FILE_SIZE = (decimal)FileUtil.GetFileSize(System.IO.Path.Combine(folderName, fileName));
                     }
                 else{
-                        src.FILE_SIZE = (decimal)FileUtil.GetFileSize(System.IO.Path.Combine(newFolderName, fileName));
+                        storage.FILE_SIZE = (decimal)FileUtil.GetFileSize(System.IO.Path.Combine(newFolderName, fileName));
                     }
                     
-                    rt = CommonHelper<SYS.Model.STORAGE>.Insert(src);
+                    rt = CommonHelper<SYS.Model.STORAGE>.Insert(storage);
 
-                    if (zipFile == false) {
+                    if (!zipFile) {
                         FileUtil.Copy(System.IO.Path.Combine(newFolderName, fileName), System.IO.Path.Combine(folderName, fileName), true);
                     }
                     System.IO.Directory.Delete(newFolderName, true);
