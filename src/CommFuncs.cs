@@ -26,7 +26,7 @@ namespace SYS.Business
             {
                 int nTotalPages = 0;
                 int iTotalItems = 0;
-                DataSet ds = TN.ComLib.DB.DBAccess.Select(strSQL);
+                DataSet ds = DBAccess.Select(strSQL);
                         
                 if (ds != null && ds.Tables.Count > 0 && ds.Tables[0].Rows.Count > 0)
                 {
@@ -49,7 +49,7 @@ namespace SYS.Business
                 }
                 else
                 {
-                    nTotalPages = (int)Math.Round((float)iTotalItems/ (float)nItemsPerPage + 0.5);
+                    nTotalPages = (int)Math.Round((float)iTotalItems / nItemsPerPage + 0.5);
                 }
                 return nTotalPages;
             }
@@ -71,7 +71,7 @@ namespace SYS.Business
         {
             try
             {
-                System.Text.StringBuilder sb = new System.Text.StringBuilder();
+                StringBuilder sb = new StringBuilder();
                 int iFromPage = 0;
                 int iToPage = 0;
                 if (nTotalPages > 1)
