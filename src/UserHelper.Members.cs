@@ -140,12 +140,12 @@ namespace SYS.Business
 
         public static List<USERS> GetList(USERSEARCHCONDITION condition)
         {
-            return RemoveUserAt(CommonHelper<USERS>.GetList(condition, "proGetList"), "root");
+            return RemoveUserAt(CommonHelper<USERS>.GetList(condition, Constants.STORED_PROC_USER), "root");
         }
 
         public static List<USERS> GetList(USERSEARCHCONDITION condition, int nCurPage, int nItemPerPage)
         {
-            return RemoveUserAt(CommonHelper<USERS>.GetList(condition, "proGetList", nCurPage, nItemPerPage), "root");
+            return RemoveUserAt(CommonHelper<USERS>.GetList(condition, Constants.STORED_PROC_USER, nCurPage, nItemPerPage), "root");
         }
 
         public static int Insert(USERS user)
@@ -175,7 +175,7 @@ namespace SYS.Business
 
         public static int GetTotalPages(USERSEARCHCONDITION condition, int nItemsPerPage, ref int nTotalItems)
         {
-            return CommonHelper<USERS>.GetTotalPages(condition, "proGetList", nItemsPerPage, ref nTotalItems);
+            return CommonHelper<USERS>.GetTotalPages(condition, Constants.STORED_PROC_USER, nItemsPerPage, ref nTotalItems);
         }
 
         public static string Pagination(int nCurPage, int nTotalPages, string link)
@@ -198,7 +198,7 @@ namespace SYS.Business
 
         public static List<USERSGROUP> GetListGroup(USERSGROUPSEARCHCONDITION condition)
         {
-            return CommonHelper<USERSGROUP>.GetList(condition, "proGetList");
+            return CommonHelper<USERSGROUP>.GetList(condition, Constants.STORED_PROC_USERGROUP);
         }
 
         public static int InsertGroup(USERSGROUP userGroup)
